@@ -1,9 +1,31 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DG.Tweening;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
+
+//The step at which a level completes, set per level in the Inspector
+[System.Serializable]
+public class LevelObject
+{
+    public int levelObjectives;
+}
+
+//Levels for the Inspector override that runs a single level
+public enum LevelNo
+{
+    Level0,
+    Level1,
+    Level2,
+    Level3,
+    Level4,
+    Level5,
+    Level6,
+    Level7,
+    Level8,
+    Level9,
+    Level10
+}
 
 /// <summary>
 /// Drives the step sequence of the selected level. objectiveCounter is the step index, and each
