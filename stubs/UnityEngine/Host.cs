@@ -65,6 +65,7 @@ namespace UnityEngine
         }
 
         // One frame: Start where due, Update, the Invokes that scaled time has reached, then a scene load
+        // with its Awake and Start
         public static void Frame()
         {
             if (!Running)
@@ -76,14 +77,7 @@ namespace UnityEngine
             Time.deltaTime = FrameTime * Time.timeScale;
             now += Time.deltaTime;
 
-            foreach (MonoBehaviour behaviour in Behaviours.Where(b => !b.started).ToList())
-            {
-                if (Live(behaviour) && !behaviour.started)
-                {
-                    behaviour.started = true;
-                    behaviour.Call("Start");
-                }
-            }
+            StartDue();
             foreach (MonoBehaviour behaviour in Behaviours.ToList())
             {
                 if (Live(behaviour) && behaviour.started)
@@ -150,6 +144,19 @@ namespace UnityEngine
             root.transform.children.ToList().ForEach(child => Wake(child.gameObject));
         }
 
+        // Start once for each live behaviour that has not had it
+        private static void StartDue()
+        {
+            foreach (MonoBehaviour behaviour in Behaviours.Where(b => !b.started).ToList())
+            {
+                if (Live(behaviour) && !behaviour.started)
+                {
+                    behaviour.started = true;
+                    behaviour.Call("Start");
+                }
+            }
+        }
+
         private static bool Live(MonoBehaviour behaviour)
         {
             return !behaviour.destroyed && behaviour.enabled && behaviour.gameObject.activeInHierarchy;
@@ -174,6 +181,8 @@ namespace UnityEngine
                 building = false;
             }
             objects.Where(o => o.transform.parent == null).ToList().ForEach(Wake);
+            // As in Unity, the loaded scene's Start runs before the player can press anything in it
+            StartDue();
         }
     }
 }
