@@ -110,6 +110,7 @@ public static class Program
         menu.infoPanel = Blank("infoPanel", false);
         menu.rateUsPanel = Blank("rateUsPanel", false);
         menu.optionsPanel = Blank("optionsPanel", false);
+        menu.warningPanel = Blank("warningPanel", false);
         menu.qualityTicks = Many<Image>("qualityTicks", 3);
         menu.qualityReference = Many<RawImage>("qualityReference", 3);
         menu.resoltionTicks = Many<Image>("resoltionTicks", 3);

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Persistent singleton that only holds scene UI objects and switches them on or off; each
+/// Singleton of the gameplay scene that only holds its UI objects and switches them on or off; each
 /// Hide/UnHide pair drives one object.
 /// </summary>
 public class ControlsManager : MonoBehaviour {
@@ -31,9 +31,8 @@ public class ControlsManager : MonoBehaviour {
         {
             //If I am the first instance, make me the Singleton
             _instance = this;
-            // The first instance survives scene loads, so any copy placed in a later scene is
-            // destroyed below and keeps none of its own Inspector references.
-            DontDestroyOnLoad(gameObject);
+            // The instance lives with its scene, so a reloaded scene's copy takes its place with
+            // that scene's Inspector references.
         }
         else
         {
@@ -96,7 +95,7 @@ public class ControlsManager : MonoBehaviour {
     public void UnHideMap()
     {
         // On level 1 the first map opening counts once toward the objective; mapSelected stays
-        // true for the life of this instance, which outlives scene loads.
+        // true for the life of this instance, which ends with its scene.
         if (GameConstants.selectedLevel == 1 && !mapSelected)
         {
             mapSelected = true;

@@ -64,9 +64,8 @@ public class LevelManager : MonoBehaviour
 
     public void GameOver()
     {
-        // Shows only the failed panel, without the sounds, time freeze and ad of
-        // LevelFailedAction.
-        leveFailedPanal.SetActive(true);
+        // Shows the game-over panel, which HideGameOver hides again on a revive.
+        gameOverPanel.SetActive(true);
     }
 
     public void HideGameOver()

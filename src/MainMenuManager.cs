@@ -13,6 +13,7 @@ public class MainMenuManager : MonoBehaviour
     public GameObject infoPanel;
     public GameObject rateUsPanel;
     public GameObject optionsPanel;
+    public GameObject warningPanel;
 
     public Image[] qualityTicks;
     public RawImage[] qualityReference;
@@ -277,10 +278,12 @@ public class MainMenuManager : MonoBehaviour
     public void HideWarningPanel()
     {
         buttonClick.Play();
+        warningPanel.SetActive(false);
     }
 
     public void ShowWarningPanel()
     {
+        warningPanel.SetActive(true);
     }
 
     //Hide or show to rate us panel when user clicked on New game
@@ -320,9 +323,9 @@ public class MainMenuManager : MonoBehaviour
     {
         buttonClick.Play();
 
-        // A saved StoryStarted of 1 sends the player to the warning path; otherwise play starts at
+        // A saved gameStarted of 1 sends the player to the warning path; otherwise play starts at
         // level 1.
-        if (PlayerPrefs.GetInt("StoryStarted") == 1)
+        if (PlayerPrefs.GetInt(GameConstants.gameStarted) == 1)
         {
             ShowWarningPanel();
         }
@@ -342,7 +345,7 @@ public class MainMenuManager : MonoBehaviour
     {
         buttonClick.Play();
         HideWarningPanel();
-        PlayerPrefs.SetInt("StoryStarted", 0);
+        PlayerPrefs.SetInt(GameConstants.gameStarted, 0);
         // This literal is the same key as GameConstants.completedLevels, so level selection
         // afterwards unlocks only level 1.
         PlayerPrefs.SetInt("CompletedLevels", 0);
@@ -359,6 +362,7 @@ public class MainMenuManager : MonoBehaviour
 
     private void LoadGamePlay()
     {
+        SceneManager.LoadScene(3);
     }
 
     //Load continue version of game

@@ -63,15 +63,15 @@ public class ObjectivesManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The first instance persists across scene loads. Any later copy destroys itself, so the
-    /// static accessor keeps pointing at one object.
+    /// The instance lives with the gameplay scene: when the scene loads again, the old one is
+    /// destroyed with it and reads as null, so the new one takes its place and starts the level.
+    /// Any other copy destroys itself, so the static accessor keeps pointing at one object.
     /// </summary>
     void Awake()
     {
         if (_instance == null)
         { 
                _instance = this; 
-               DontDestroyOnLoad(gameObject); 
            } 
         else if (_instance != this) 
            { 
@@ -80,8 +80,7 @@ public class ObjectivesManager : MonoBehaviour
     }
 
     /// <summary>
-    /// These fields are static and outlive scene loads along with this object. Start resets them
-    /// for each level.
+    /// These fields are static and outlive scene loads. Start resets them for each level.
     /// </summary>
     public static int objectiveCounter = 0;
     public static bool levelComplete = false;
