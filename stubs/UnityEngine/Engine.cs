@@ -13,14 +13,7 @@ namespace UnityEngine
         public static float timeScale
         {
             get => scale;
-            set
-            {
-                if (scale != value)
-                {
-                    scale = value;
-                    Host.Print("time scale " + value);
-                }
-            }
+            set => Host.Change(ref scale, value, "time scale");
         }
 
         public static float deltaTime { get; internal set; }
@@ -123,14 +116,7 @@ namespace UnityEngine
         public static float volume
         {
             get => level;
-            set
-            {
-                if (level != value)
-                {
-                    level = value;
-                    Host.Print("volume " + value);
-                }
-            }
+            set => Host.Change(ref level, value, "volume");
         }
     }
 

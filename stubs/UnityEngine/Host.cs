@@ -118,6 +118,16 @@ namespace UnityEngine
             Print("quit");
         }
 
+        // Sets a value that the player sees or hears, and prints it when it changes
+        internal static void Change(ref float field, float value, string what)
+        {
+            if (field != value)
+            {
+                field = value;
+                Print(what + " " + value);
+            }
+        }
+
         internal static void Print(string line)
         {
             if (!building)
