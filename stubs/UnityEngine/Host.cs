@@ -159,7 +159,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour behaviour in Behaviours.Where(b => !b.started).ToList())
             {
-                if (Live(behaviour) && !behaviour.started)
+                if (Live(behaviour))
                 {
                     behaviour.started = true;
                     behaviour.Call("Start");
