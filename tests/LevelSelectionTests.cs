@@ -23,7 +23,7 @@ public class LevelSelectionTests : Play
     }
 
     [Fact]
-    public void SelectingALevelHighlightsItAndPlayLoadsIt()
+    public void SelectingPlayingLoadingAndTheWaysBack()
     {
         Type("MainMenuManager.Chapters", "LevelSelectionManager.LevelSelected 3", "LevelSelectionManager.LevelSelected 2");
         LevelColors colors = Selection.levelColor;
@@ -33,12 +33,8 @@ public class LevelSelectionTests : Play
         Type("LevelSelectionManager.GoToGamePlay");
         Assert.Equal(3, Host.Scene);
         Assert.True(LevelShown(2));
-    }
 
-    [Fact]
-    public void LoadingImageAndTheWaysBackToTheMainMenu()
-    {
-        Type("MainMenuManager.Chapters", "LevelSelectionManager.BackToMainMenu");
+        Type("GameManager.LoadMainMenu", "MainMenuManager.Chapters", "LevelSelectionManager.BackToMainMenu");
         Assert.Equal(1, Host.Scene);
         Type("MainMenuManager.Chapters", "key Escape");
         Assert.Equal(1, Host.Scene);
