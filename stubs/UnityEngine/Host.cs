@@ -29,7 +29,7 @@ namespace UnityEngine
         public static int Scene { get; private set; } = -1;
 
         // The live behaviours, in the order their objects were made
-        public static IEnumerable<MonoBehaviour> Behaviours => objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => !b.destroyed);
+        public static IEnumerable<MonoBehaviour> Behaviours => objects.SelectMany(o => o.components).OfType<MonoBehaviour>();
 
         public static void RegisterScene(int buildIndex, Action build)
         {
@@ -178,7 +178,6 @@ namespace UnityEngine
             int buildIndex = sceneToLoad;
             sceneToLoad = -1;
             objects.Where(o => !o.kept && o.transform.parent == null).ToList().ForEach(o => o.DestroyTree());
-            invokes.RemoveAll(i => i.target.destroyed);
             Scene = buildIndex;
             Print("scene " + buildIndex + " loaded");
             building = true;
