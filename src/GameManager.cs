@@ -69,11 +69,8 @@ public class GameManager : MonoBehaviour
     //Resume the game
     public void Resume()
     {
-        // The time scale is set back to 1 only while tutorialCompleted is false.
-        if (!GameConstants.tutorialCompleted)
-        {
-            Time.timeScale = 1f;
-        }
+        // Pause set the time scale to 0, so it is set back to 1 whatever the tutorial flag says.
+        Time.timeScale = 1f;
         soundManager.playButtonSound();
         soundManager.PlayGamePlaySound();
         pausePanel.SetActive(false);

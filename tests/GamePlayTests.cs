@@ -71,6 +71,10 @@ public class GamePlayTests : Play
         Type("GameManager.Resume");
         Assert.False(Find<GameManager>().pausePanel.activeSelf);
         Assert.Equal(1f, Time.timeScale);
+
+        GameConstants.tutorialCompleted = true;
+        Type("GameManager.Pause", "GameManager.Resume");
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
