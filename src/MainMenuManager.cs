@@ -346,9 +346,8 @@ public class MainMenuManager : MonoBehaviour
         buttonClick.Play();
         HideWarningPanel();
         PlayerPrefs.SetInt(GameConstants.gameStarted, 0);
-        // This literal is the same key as GameConstants.completedLevels, so level selection
-        // afterwards unlocks only level 1.
-        PlayerPrefs.SetInt("CompletedLevels", 0);
+        // With no completed levels saved, level selection afterwards unlocks only level 1.
+        PlayerPrefs.SetInt(GameConstants.completedLevels, 0);
         GameConstants.selectedLevel = 1;
 
         if (AdsManager.Instance)

@@ -1369,9 +1369,9 @@ public class ObjectivesManager : MonoBehaviour
     /// </summary>
     void UpdateCompletedLevels(int completedLevels)
     {
-        int past = PlayerPrefs.GetInt("CompletedLevels");
+        int past = PlayerPrefs.GetInt(GameConstants.completedLevels);
         if(past < completedLevels)
-            PlayerPrefs.SetInt("CompletedLevels",completedLevels);
+            PlayerPrefs.SetInt(GameConstants.completedLevels,completedLevels);
     }
 
     public void MakeTimeScaleNormal()
