@@ -93,7 +93,7 @@ public class GameManager : MonoBehaviour
         if (AdsManager.Instance)
         {
             AdsManager.Instance.ShowAdd(5);
-            AdsManager.Instance.ShowStat("Level Restarted" + GameConstants.selectedLevel.ToString());
+            AdsManager.Instance.ShowStat("Level Restarted" + GameConstants.selectedLevel);
         }
 
     }
